@@ -1,0 +1,9 @@
+namespace Groovefish.Player
+{
+    public enum PlayState
+    {
+        Stopped,
+        Playing,
+        Paused
+    }
+}

@@ -1,0 +1,4 @@
+namespace Groovefish.Web
+{
+    public delegate void CompleteCallback(Request request, object response);
+}

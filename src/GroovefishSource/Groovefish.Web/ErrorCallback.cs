@@ -1,0 +1,6 @@
+using System;
+
+namespace Groovefish.Web
+{
+    public delegate bool ErrorCallback(Request request, Exception ex);
+}

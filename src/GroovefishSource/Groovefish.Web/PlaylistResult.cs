@@ -1,0 +1,8 @@
+namespace Groovefish.Web
+{
+    public class PlaylistResult
+    {
+        public int playlistID;
+        public string name;
+    }
+}
