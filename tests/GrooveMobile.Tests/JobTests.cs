@@ -10,6 +10,7 @@ using Groovefish.Common;
 using Groovefish.Common.Entities;
 using Groovefish.Player;
 using Groovefish.UI.Controls;
+using Microsoft.WindowsMobile.Status;
 using GroovesharkServer;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -40,6 +41,9 @@ namespace GrooveMobile.Tests
                 form.Invoke(new Action(form.Close));
                 ui.Join();
             }
+            // A process runs one MainForm: drop what the closed one left hooked up.
+            typeof(Log).GetField("Added", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Log.Default, null);
+            Field<SystemState>("incomingCallState").Dispose();
             server.Dispose();
         }
 
@@ -153,7 +157,7 @@ namespace GrooveMobile.Tests
         {
             AppSettings.Default.PlayNextSong = true;
             AppSettings.Default.RepeatPlaylist = true;
-            AppSettings.Default.RandomPlay = false;
+            AppSettings.Default.RandomPlay = true;
             AppSettings.Default.PauseOnIncomingCall = true;
             Start();
             SetPlaylist(1002, 1005, 1004);
@@ -175,6 +179,8 @@ namespace GrooveMobile.Tests
                 Assert.True(((SongInfo)List.PlaylistItems[next]).IsActive);
             }
 
+            Call("ucSearchResults_ItemClicked", null, new ItemClickedEventArgs(List.PlaylistItems[2]));
+            WaitFor(() => player.GetChannelState() == PlayState.Playing);
             AppSettings.Default.RepeatPlaylist = false;
             AppSettings.Default.RandomPlay = true;
             Call("PlayerControl_SeekChanged", null, new SeekEventArgs(0.95f));

@@ -14,8 +14,7 @@ namespace Groovefish.UI.Controls
         private PictureBox picArt = new PictureBox();
         private PictureBox picProgress = new PictureBox();
         private Label lblName = new Label();
-        private Label lblArtist = new Label();
-        private Label lblAlbum = new Label();
+        private Label lblArtistAlbum = new Label();
         private Label lblStatus = new Label();
         private Label lblTime = new Label();
         private Button btnPlayPause = new Button();
@@ -29,18 +28,15 @@ namespace Groovefish.UI.Controls
         {
             Size = new Size(480, 150);
             picArt.Dock = DockStyle.Left;
-            picArt.Width = 150;
             picArt.SizeMode = PictureBoxSizeMode.StretchImage;
             picArt.Image = blank;
-            foreach (Label label in new[] { lblName, lblArtist, lblAlbum, lblStatus })
+            foreach (Label label in new[] { lblName, lblArtistAlbum, lblStatus })
             {
                 label.Dock = DockStyle.Top;
-                label.Height = 20;
                 label.AutoEllipsis = true;
             }
             lblName.Font = new Font(Font, FontStyle.Bold);
             picProgress.Dock = DockStyle.Top;
-            picProgress.Height = 20;
             picProgress.Paint += picProgress_Paint;
             picProgress.MouseUp += picProgress_MouseUp;
             btnPlayPause.Dock = DockStyle.Right;
@@ -51,8 +47,8 @@ namespace Groovefish.UI.Controls
             lblTime.TextAlign = ContentAlignment.MiddleLeft;
             Panel info = new Panel();
             info.Dock = DockStyle.Fill;
-            info.Padding = new Padding(6, 4, 4, 4);
-            info.Controls.AddRange(new Control[] { lblTime, btnPlayPause, picProgress, lblStatus, lblAlbum, lblArtist, lblName });
+            info.Padding = new Padding(4, 0, 0, 0);
+            info.Controls.AddRange(new Control[] { lblTime, btnPlayPause, picProgress, lblStatus, lblArtistAlbum, lblName });
             Controls.AddRange(new Control[] { info, picArt });
             SetPlaybackStatus(0, 0, TimeSpan.Zero, TimeSpan.Zero, PlayState.Stopped);
         }
@@ -67,9 +63,16 @@ namespace Groovefish.UI.Controls
             {
                 songInfo = value;
                 lblName.Text = value == null ? "" : value.Name;
-                lblArtist.Text = value == null ? "" : value.ArtistName;
-                lblAlbum.Text = value == null ? "" : value.AlbumName;
+                lblArtistAlbum.Text = value == null ? "" : value.ArtistName + " - " + value.AlbumName;
             }
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            picArt.Width = Height;
+            lblName.Height = lblArtistAlbum.Height = lblStatus.Height = Font.Height + 2;
+            picProgress.Height = Math.Max(8, Height / 10);
         }
 
         public void SetPrePlaybackStatus(string status)
