@@ -157,7 +157,7 @@ namespace GrooveMobile.Tests
         {
             AppSettings.Default.PlayNextSong = true;
             AppSettings.Default.RepeatPlaylist = true;
-            AppSettings.Default.RandomPlay = true;
+            AppSettings.Default.RandomPlay = false;
             AppSettings.Default.PauseOnIncomingCall = true;
             Start();
             SetPlaylist(1002, 1005, 1004);
@@ -191,6 +191,7 @@ namespace GrooveMobile.Tests
         [Fact]
         public void OptionsAboutUpdatesDisplayOffAndExitSaving()
         {
+            JObject before = JObject.FromObject(AppSettings.Default);
             Start();
             foreach (string option in new[] { "mnuPauseOnIncomingCall_Click", "mnuPauseOnHeadsetDisconnect_Click", "mniPlayNextSong_Click",
                 "mniRepeatPlaylist_Click", "mniRandomPlay_Click", "mniUseGzip_Click" })
@@ -210,7 +211,7 @@ namespace GrooveMobile.Tests
             ui.Join(10000);
             Assert.False(ui.IsAlive);
             JObject settings = JObject.Parse(File.ReadAllText(Path.Combine(app, "settings.json")));
-            Assert.All(settings.Properties(), p => Assert.NotEqual(false, (bool)p.Value));
+            Assert.All(before.Properties(), p => Assert.NotEqual((bool)p.Value, (bool)settings[p.Name]));
             Assert.Equal(1001, (int)JArray.Parse(File.ReadAllText(Path.Combine(app, "playlist.gmp")))[0]["ID"]);
         }
 
