@@ -176,7 +176,7 @@ namespace GrooveMobile.Tests
             {
                 Call("PlayerControl_SeekChanged", null, new SeekEventArgs(0.95f));
                 WaitFor(() => Field<int>("lastItemID") == next && player.GetChannelState() == PlayState.Playing);
-                Assert.True(((SongInfo)List.PlaylistItems[next]).IsActive);
+                Assert.Equal(new[] { next }, List.PlaylistItems.Cast<SongInfo>().Where(s => s.IsActive).Select(s => s.itemID));
             }
 
             Call("ucSearchResults_ItemClicked", null, new ItemClickedEventArgs(List.PlaylistItems[2]));

@@ -507,11 +507,13 @@ namespace Groovefish
                         }
                         else if (AppSettings.Default.RandomPlay)
                         {
+                            foreach (SongInfo song in ucSearchResults.PlaylistItems) song.IsActive = false;
                             lastItemID = myRandom.Next(ucSearchResults.PlaylistItems.Count);
                             ucSearchResults_ItemClicked("random", new ItemClickedEventArgs(ucSearchResults.PlaylistItems[lastItemID]));
                         }
                         else if (AppSettings.Default.RepeatPlaylist && ucSearchResults.PlaylistItems.Count > 0)
                         {
+                            foreach (SongInfo song in ucSearchResults.PlaylistItems) song.IsActive = false;
                             lastItemID = 0;
                             ucSearchResults_ItemClicked("repeat", new ItemClickedEventArgs(ucSearchResults.PlaylistItems[lastItemID]));
                         }
