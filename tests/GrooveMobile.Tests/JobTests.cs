@@ -186,6 +186,12 @@ namespace GrooveMobile.Tests
             Call("PlayerControl_SeekChanged", null, new SeekEventArgs(0.95f));
             Thread.Sleep(1500);
             WaitFor(() => player.GetChannelState() == PlayState.Playing);
+
+            Answer(DialogResult.Yes);
+            Call("mniPlaylistClear_Click");
+            Call("PlayerControl_SeekChanged", null, new SeekEventArgs(0.95f));
+            Thread.Sleep(2500);
+            Assert.True(ui.IsAlive);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Groovefish;
 using SciLors_UpdateCheck;
 using Xunit;
 
@@ -18,6 +19,8 @@ namespace GrooveMobile.Tests
                 Assert.Contains("newer version of GM is available: Alpha v19", checker.checkVersion("groovemobile", "GM", "Alpha v18"));
                 Assert.Contains("Could not check", checker.checkVersion("unknown", "GM", "Alpha v18"));
             }
+            Assert.Contains("Could not check", checker.checkVersion("groovemobile", "GM", "Alpha v18"));
+            AppSettings.GrooveFix.UpdateUrl = null;
             Assert.Contains("Could not check", checker.checkVersion("groovemobile", "GM", "Alpha v18"));
             File.Delete(newer);
         }

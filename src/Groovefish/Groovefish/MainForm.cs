@@ -505,7 +505,7 @@ namespace Groovefish
 
                             ucSearchResults_ItemClicked("auto", new ItemClickedEventArgs(ucSearchResults.PlaylistItems[lastItemID]));
                         }
-                        else if (AppSettings.Default.RandomPlay)
+                        else if (AppSettings.Default.RandomPlay && ucSearchResults.PlaylistItems.Count > 0)
                         {
                             foreach (SongInfo song in ucSearchResults.PlaylistItems) song.IsActive = false;
                             lastItemID = myRandom.Next(ucSearchResults.PlaylistItems.Count);

@@ -17,7 +17,7 @@ namespace SciLors_UpdateCheck
                 using (StreamReader reader = new StreamReader(response.GetResponseStream()))
                     newest = reader.ReadToEnd().Trim();
             }
-            catch (WebException e)
+            catch (Exception e)
             {
                 return "Could not check for updates of " + longname + ": " + e.Message;
             }

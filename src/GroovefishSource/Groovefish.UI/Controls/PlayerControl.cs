@@ -105,6 +105,7 @@ namespace Groovefish.UI.Controls
                     MemoryStream data = new MemoryStream();
                     using (WebResponse response = request.GetResponse())
                         response.GetResponseStream().CopyTo(data);
+                    data.Position = 0;
                     Image art = new Bitmap(data);
                     BeginInvoke(new Action(delegate
                     {
