@@ -54,6 +54,8 @@ namespace GrooveMobile.Tests
             {
                 form = new MainForm();
                 form.Load += delegate { loaded.Set(); };
+                // Mono may still paint an earlier test's closed windows here and fail in GDI+: no error dialog for that.
+                Application.ThreadException += delegate { };
                 Application.Run(form);
             });
             ui.Start();
