@@ -69,7 +69,7 @@ namespace Groovefish
 
             playerPollTimer = new System.Windows.Forms.Timer();
             playerPollTimer.Interval = 200;
-            playerPollTimer.Tick += new EventHandler(mnuPlayerPollTimer_Tick);
+            playerPollTimer.Tick += new EventHandler(playerPollTimer_Tick);
 
             searchRequest = new getSearchResultsRequest(client);
             PopularSearchRequest = new popularGetSongsRequest(client);
@@ -475,7 +475,7 @@ namespace Groovefish
         #endregion
 
 
-        private void mnuPlayerPollTimer_Tick(object sender, EventArgs e)
+        private void playerPollTimer_Tick(object sender, EventArgs e)
         {
             float bp = player.GetBufferProgress();
             float pp = player.GetPlayProgress();
