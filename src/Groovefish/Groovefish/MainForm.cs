@@ -773,7 +773,6 @@ namespace Groovefish
         private void OnPlaylistSongsCompleted(Request request, object response)
         {
             playlistGetSongsResponse playlistResponse = (playlistGetSongsResponse)response;
-            playlistGetSongsRequest playlistRequest = (playlistGetSongsRequest)request;
 
             
             ObservableCollection<SongInfo> newItems = new ObservableCollection<SongInfo>();
