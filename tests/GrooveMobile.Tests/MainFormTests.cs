@@ -17,8 +17,8 @@ using Xunit;
 
 namespace GrooveMobile.Tests
 {
-    // The jobs of shared/JOBS.md, run through MainForm on its own UI thread against the stand-in server.
-    public class JobTests : IDisposable
+    // MainForm's features, driven on its own UI thread against the stand-in server.
+    public class MainFormTests : IDisposable
     {
         private StubServer server = TestHost.StartServer();
         private string app = Utilities.GetAppPath();
@@ -26,7 +26,7 @@ namespace GrooveMobile.Tests
         private Thread ui;
         private List<string> answered = new List<string>();
 
-        public JobTests()
+        public MainFormTests()
         {
             foreach (string file in new[] { "playlist.gmp", "lastSearch.gmp", "settings.json", "PhoneState/PhoneIncomingCallerNumber" })
                 File.Delete(Path.Combine(app, file));
